@@ -83,7 +83,7 @@ namespace Zenlebex.Framework.SyncEntityFramework.Tests
         public void FloatComparerIsMarkedForFloatAndMatchesWithinDelta()
         {
             var method = typeof(SyncPropComparerCollection).GetMethods()
-                .Single(m => m.GetCustomAttribute<PropComparerAttribute>() != null && m.GetCustomAttribute<PropComparerAttribute>().Type == typeof(float));
+                .Single(m => m.GetCustomAttribute<PropComparerAttribute>()?.Type == typeof(float));
             var compare = (SyncPropComparer)method.CreateDelegate(typeof(SyncPropComparer));
 
             Assert.True(compare(1.00f, 1.04f, 0.05f));
