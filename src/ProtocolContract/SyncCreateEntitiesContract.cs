@@ -31,7 +31,7 @@ namespace Zenlebex.Framework.SyncEntityFramework.ProtocolContract
             RegisterParameterInfo((byte)SyncCreateEntitiesContract.Param.ViewType,         typeof(int));
             RegisterParameterInfo((byte)SyncCreateEntitiesContract.Param.EntityIDArray,    typeof(int[]));
             RegisterParameterInfo((byte)SyncCreateEntitiesContract.Param.EntityTypeArray,  typeof(byte[]));
-            // The four arrays are parallel: index i in each describes the same entity, so they
+            // The three arrays are parallel: index i in each describes the same entity, so they
             // must have equal length.
             RegisterParameterInfo((byte)SyncCreateEntitiesContract.Param.PropertiesArray,  typeof(Dictionary<byte, object>[]));
         }
