@@ -77,9 +77,7 @@ namespace Zenlebex.Framework.SyncEntityFramework.ProtocolContract
             get {
                 // The indexer throws if the key was never set; only an explicitly stored null
                 // yields null here.
-                var v = this.Parameters[(byte)Param.EntityIDArray];
-                if (v != null) return (int[])v;
-                else return null;
+                return (int[])this.Parameters[(byte)Param.EntityIDArray];
             }
             set { this.Parameters[(byte)Param.EntityIDArray] = value; }
         }
@@ -87,9 +85,7 @@ namespace Zenlebex.Framework.SyncEntityFramework.ProtocolContract
         public byte[] EntityTypeArray
         {
             get {
-                var v = this.Parameters[(byte)Param.EntityTypeArray];
-                if (v != null) return (byte[])v;
-                else return null;
+                return (byte[])this.Parameters[(byte)Param.EntityTypeArray];
             }
             set { this.Parameters[(byte)Param.EntityTypeArray] = value; }
         }
@@ -97,9 +93,7 @@ namespace Zenlebex.Framework.SyncEntityFramework.ProtocolContract
         public Dictionary<byte, object>[] PropertiesArray
         {
             get {
-                var v = this.Parameters[(byte)Param.PropertiesArray];
-                if (v != null) return (Dictionary<byte, object>[])v;
-                else return null;
+                return (Dictionary<byte, object>[])this.Parameters[(byte)Param.PropertiesArray];
             }
             set { this.Parameters[(byte)Param.PropertiesArray] = value; }
         }

@@ -74,8 +74,7 @@ namespace Zenlebex.Framework.SyncEntityFramework.ProtocolContract
         public Dictionary<byte, object> Properties
         {
             get {
-                // Unlike the array properties this casts directly; a stored null still casts to
-                // null.
+                // Like the array properties, this casts directly; a stored null casts to null.
                 return (Dictionary<byte, object>)this.Parameters[(byte)Param.Properties];
             }
             set { this.Parameters[(byte)Param.Properties] = value; }

@@ -88,9 +88,7 @@ namespace Zenlebex.Framework.SyncEntityFramework.ProtocolContract
         public object[] FunctionParameters
         {
             get {
-                var v = this.Parameters[(byte)Param.FunctionParameters];
-                if (v != null) return (object[])v;
-                else return null;
+                return (object[])this.Parameters[(byte)Param.FunctionParameters];
             }
             set { this.Parameters[(byte)Param.FunctionParameters] = value; }
         }

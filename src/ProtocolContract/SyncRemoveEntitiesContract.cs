@@ -58,9 +58,7 @@ namespace Zenlebex.Framework.SyncEntityFramework.ProtocolContract
         {
             get {
                 // A stored null returns null; an absent key still throws from the indexer.
-                var v = this.Parameters[(byte)Param.EntityIDArray];
-                if (v != null) return (int[])v;
-                else return null;
+                return (int[])this.Parameters[(byte)Param.EntityIDArray];
             }
             set { this.Parameters[(byte)Param.EntityIDArray] = value; }
         }

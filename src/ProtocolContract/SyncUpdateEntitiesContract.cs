@@ -61,9 +61,7 @@ namespace Zenlebex.Framework.SyncEntityFramework.ProtocolContract
         {
             get {
                 // Returns null only for an explicitly stored null.
-                var v = this.Parameters[(byte)Param.EntityIDArray];
-                if (v != null) return (int[])v;
-                else return null;
+                return (int[])this.Parameters[(byte)Param.EntityIDArray];
             }
             set { this.Parameters[(byte)Param.EntityIDArray] = value; }
         }
@@ -71,9 +69,7 @@ namespace Zenlebex.Framework.SyncEntityFramework.ProtocolContract
         public Dictionary<byte, object>[] PropertiesArray
         {
             get {
-                var v = this.Parameters[(byte)Param.PropertiesArray];
-                if (v != null) return (Dictionary<byte, object>[])v;
-                else return null;
+                return (Dictionary<byte, object>[])this.Parameters[(byte)Param.PropertiesArray];
             }
             set { this.Parameters[(byte)Param.PropertiesArray] = value; }
         }
