@@ -29,12 +29,12 @@ namespace Zenlebex.Framework.SyncEntityFramework.ProtocolContract
         /// </summary>
         static SyncEntityRPCContract()
         {
-            RegisterParameterInfo((byte)SyncEntityRPCContract.Param.ViewType,                  typeof(int),        ((SyncEntityRPCContract.Param.ViewType).ToString()));
-            RegisterParameterInfo((byte)SyncEntityRPCContract.Param.EntityID,                  typeof(int),        ((SyncEntityRPCContract.Param.EntityID).ToString()));
-            RegisterParameterInfo((byte)SyncEntityRPCContract.Param.FunctionID,                typeof(int),        ((SyncEntityRPCContract.Param.FunctionID).ToString()));
+            RegisterParameterInfo((byte)SyncEntityRPCContract.Param.ViewType,                  typeof(int),        SyncEntityRPCContract.Param.ViewType.ToString());
+            RegisterParameterInfo((byte)SyncEntityRPCContract.Param.EntityID,                  typeof(int),        SyncEntityRPCContract.Param.EntityID.ToString());
+            RegisterParameterInfo((byte)SyncEntityRPCContract.Param.FunctionID,                typeof(int),        SyncEntityRPCContract.Param.FunctionID.ToString());
             // Arguments are object[], so each element must be a type the transport can serialize.
-            RegisterParameterInfo((byte)SyncEntityRPCContract.Param.FunctionParameters,        typeof(object[]),   ((SyncEntityRPCContract.Param.FunctionParameters).ToString()));
-            RegisterParameterInfo((byte)SyncEntityRPCContract.Param.SessionID,                 typeof(Guid),      ((SyncEntityRPCContract.Param.SessionID).ToString()));
+            RegisterParameterInfo((byte)SyncEntityRPCContract.Param.FunctionParameters,        typeof(object[]),   SyncEntityRPCContract.Param.FunctionParameters.ToString());
+            RegisterParameterInfo((byte)SyncEntityRPCContract.Param.SessionID,                 typeof(Guid),      SyncEntityRPCContract.Param.SessionID.ToString());
         }
         
         public SyncEntityRPCContract() : base() { }
