@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Xunit;
+using Zenlebex.Framework.SyncEntityFramework.ProtocolContract;
 using Zenlebex.Framework.SyncEntityFramework.Stubs;
 
 namespace Zenlebex.Framework.SyncEntityFramework.Tests
@@ -106,8 +107,8 @@ namespace Zenlebex.Framework.SyncEntityFramework.Tests
             sender.SendSyncRemoveEntity(1, to, 10);
             sender.SendSyncRemoveEntity(2, to, 20);
             sender.SendSyncRemoveEntity(3, to, 30);
-            receiver.OnSyncMessage(sender, SyncPeer<LoopbackSyncPeer>.RemoveEntityCode, new Dictionary<byte, object> { { 0, 1 }, { 1, "11" } });
-            receiver.OnSyncMessage(sender, 200, new Dictionary<byte, object> { { 0, 1 }, { 1, 12 } });
+            receiver.OnSyncMessage(sender, SyncPeer<LoopbackSyncPeer>.RemoveEntityCode, new Dictionary<byte, object> { { (byte)SyncRemoveEntityContract.Param.ViewType, 1 }, { (byte)SyncRemoveEntityContract.Param.EntityID, "11" } });
+            receiver.OnSyncMessage(sender, 200, new Dictionary<byte, object> { { (byte)SyncRemoveEntityContract.Param.ViewType, 1 }, { (byte)SyncRemoveEntityContract.Param.EntityID, 12 } });
             receiver.DetachView(2);
             sender.SendSyncRemoveEntity(2, to, 21);
             var replacement = new RecordingView(1);
